@@ -26,7 +26,18 @@ public static class Example
 
     public static void Run(string line)
     {
-        string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries), line);
+        }
+        catch (FormatException)
+        {
+            Console.WriteLine(usage);
+        }
+    }
+
+    static void Command(string[] word, string line)
+    {
         KeyCode key;
         if (word.Length == 2 && word[0] == "wait")
             Host.Wait(int.Parse(word[1]));
