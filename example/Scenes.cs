@@ -89,7 +89,7 @@ public static class Scenes
                 Upgrade script = upgrade.AddComponent<Upgrade>();
                 script.Ball = manager.Ball;
                 script.pickUp = Clip("PickUp");
-                Body(upgrade, new Vector3(1, 1, 1));
+                Body(upgrade, new Vector3(1, 1, 1), true);
                 spawner.upgradeArray[i] = upgrade.transform;
             }
             Camera();
@@ -122,7 +122,7 @@ public static class Scenes
             paddle.AddComponent<CPUScript>();
             paddle.AddComponent<Player>();
         }
-        Body(paddle, new Vector3(0.5f, 3, 5));
+        Body(paddle, new Vector3(0.5f, 3, 5), false);
         paddle.renderer.material.color = new Color(0.0f, 0.664f, 1f, 1);
         return paddle.transform;
     }
@@ -144,15 +144,15 @@ public static class Scenes
             movement._hitWall = Clip("HitWall");
         }
         ball.AddComponent<TrailRenderer>().time = 1.5f;
-        Body(ball, new Vector3(0.7f, 0.7f, 0.7f));
+        Body(ball, new Vector3(0.7f, 0.7f, 0.7f), true);
         return ball.transform;
     }
 
-    // What a power-up, paddle and ball have besides their scripts; the ones that play sounds
-    // and animations get those too.
-    static void Body(GameObject o, Vector3 size)
+    // What a power-up, paddle and ball have besides their scripts; a ball and a power-up play
+    // sounds and animations too.
+    static void Body(GameObject o, Vector3 size, bool sounds)
     {
-        if (o.GetComponent<Player>() == null && o.GetComponent<CPUScript>() == null)
+        if (sounds)
         {
             o.AddComponent<AudioSource>();
             o.AddComponent<Animation>();
