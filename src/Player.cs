@@ -9,7 +9,7 @@ public class Player : MonoBehaviour
     public Color defaultColor = new Color(0.0f, 0.664f, 1f, 1);
     public Color slowColor = new Color(0.92f, 0f, 1f, 1);
 
-    void Start () {
+    protected virtual void Start () {
         // Levels 5, 6 and 7 set both speeds together, because the slow effects restore moveSpeed
         // from originalSpeed.
         if (Application.loadedLevel == 5) {

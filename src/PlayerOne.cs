@@ -21,7 +21,8 @@ public class PlayerOne : Player {
     private float _reverseTimer = 5;
     private float _slowTimer = 5;
 
-	void Start () {
+	protected override void Start () {
+        base.Start();
         // Guards the integer division below, which would throw if frac were 0.
         if (frac == 0) 
             frac = 1;

@@ -59,6 +59,7 @@ public class GameTests
             Match(buttons[i]);
             Assert.Equal(5 + i, Application.loadedLevel);
             Assert.Equal(20 + 10 * i, Find<CPUScript>().playerCPU.moveSpeed);
+            Assert.Equal(20 + 10 * i, Find<PlayerOne>().moveSpeed);
             Assert.Null(Find<PlayerTwo>());
             Assert.True(Shows("Your Lives:10") && Shows("CPU Lives:10"));
         }
