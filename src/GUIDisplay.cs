@@ -103,8 +103,9 @@ public class GUIDisplay : MonoBehaviour {
 	private float _restartTimer = 5.0f;
 	void Update(){
 		// The Menu key and Escape (the Android back key) both leave for the main menu with lives
-		// reset.
+		// reset and time running, also from the pause menu.
 		if (Input.GetKeyDown(KeyCode.Menu)) {
+			Time.timeScale = 1.0f;
 			 Application.LoadLevel("MainMenu");
 			DataManager.getInstance().lifeSystem.Reset();
 		}
@@ -120,6 +121,7 @@ public class GUIDisplay : MonoBehaviour {
 			}
 		}
 		if(Input.GetKeyDown(KeyCode.Escape)){
+			Time.timeScale = 1.0f;
 			Application.LoadLevel("MainMenu");
 			DataManager.getInstance().lifeSystem.Reset();
 		}

@@ -228,6 +228,10 @@ public class GameTests
         Click("Main_btn");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
+        Click("Menu_Player2");
+        Click("Pause_btn");
+        Run("hold Escape 1");
+        Assert.Equal(1, Time.timeScale);
 
         Match("Menu_Player2");
         for (int i = 0; i < 10; i++)
@@ -238,8 +242,10 @@ public class GameTests
         Run("wait 10");
         Assert.Equal(10, Data.lifeSystem.getLivesPlayerOne());
         Assert.Equal(2, output.ToString().Split("level 4 MapMulti1").Length - 1);
+        Click("Pause_btn");
         Run("hold Menu 1");
         Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
