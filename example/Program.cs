@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Example
 {
-    const string usage = "commands: wait N | hold KEY N (W, S, UpArrow, DownArrow, M, Escape, Menu) | touch X Y N | click X Y | pause | focus | show | quit";
+    const string usage = "commands: wait N | hold KEY N (W, S, UpArrow, DownArrow, M, Escape, Menu) | touch X Y [X Y ...] N | click X Y | pause | focus | show | quit";
 
     public static void Main()
     {
@@ -43,8 +43,8 @@ public static class Example
             Host.Wait(int.Parse(word[1]));
         else if (word.Length == 3 && word[0] == "hold" && Enum.TryParse(word[1], out key))
             Host.Hold(key, int.Parse(word[2]));
-        else if (word.Length == 4 && word[0] == "touch")
-            Host.Touch(Number(word[1]), Number(word[2]), int.Parse(word[3]));
+        else if (word.Length >= 4 && word.Length % 2 == 0 && word[0] == "touch")
+            Host.Touch(Points(word), int.Parse(word[word.Length - 1]));
         else if (word.Length == 3 && word[0] == "click")
             Host.Frame(new Vector2(Number(word[1]), Number(word[2])));
         else if (line == "pause")
@@ -73,6 +73,15 @@ public static class Example
                 screen.AppendLine("  " + o.name + " " + o.transform.position
                     + (o.renderer != null ? " scale y " + o.transform.localScale.y.ToString("F2", CultureInfo.InvariantCulture) + " colour " + o.renderer.material.color : ""));
         return screen.ToString();
+    }
+
+    // The X Y pairs between "touch" and the number of frames.
+    static Vector2[] Points(string[] word)
+    {
+        Vector2[] points = new Vector2[word.Length / 2 - 1];
+        for (int i = 0; i < points.Length; i++)
+            points[i] = new Vector2(Number(word[1 + 2 * i]), Number(word[2 + 2 * i]));
+        return points;
     }
 
     static float Number(string word)

@@ -59,11 +59,10 @@ public class PlayerOne : Player {
 
         //For multi tounch controll:
 
-        if (Input.touchCount > 0)
+        foreach (Touch finger1 in Input.touches)
         {
-                // Only the first touch is read. Below half the screen height it moves down, and
-                // above it moves up.
-                Touch finger1 = Input.touches[0];
+                // Only the first touch on the left half is read. Below half the screen height it
+                // moves down, and above it moves up.
 
                 if (finger1.position.x < Screen.width / 2)
                 {
@@ -81,6 +80,7 @@ public class PlayerOne : Player {
                             this.transform.position += Vector3.up * moveSpeed * Time.deltaTime;
                         }
                     }
+                    break;
                 }
             }
         }
@@ -104,10 +104,8 @@ public class PlayerOne : Player {
                 }
             }
 
-            if (Input.touchCount > 0)
+            foreach (Touch finger1 in Input.touches)
             {
-                Touch finger1 = Input.touches[0];
-
                 if (finger1.position.x < Screen.width / 2)
                 {
                     if ( finger1.position.y < Screen.height / 2 )
@@ -124,6 +122,7 @@ public class PlayerOne : Player {
                             this.transform.position -= Vector3.up * moveSpeed * Time.deltaTime;
                         }
                     }
+                    break;
                 }
             }
 

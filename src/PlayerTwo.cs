@@ -30,10 +30,8 @@ public class PlayerTwo : Player {
 
             //For multi tounch controll:
 
-            if (Input.touchCount > 0)
+            foreach (Touch finger1 in Input.touches)
             {
-                Touch finger1 = Input.touches[0];
-
                 // A touch exactly on the midline, or on the horizontal centre line, moves neither
                 // paddle.
                 if (finger1.position.x > Screen.width / 2)
@@ -52,6 +50,7 @@ public class PlayerTwo : Player {
                             this.transform.position += Vector3.up * moveSpeed * Time.deltaTime;
                         }
                     }
+                    break;
                 }
             }
         }
@@ -76,10 +75,8 @@ public class PlayerTwo : Player {
                 }
             }
 
-            if (Input.touchCount > 0)
+            foreach (Touch finger1 in Input.touches)
             {
-                Touch finger1 = Input.touches[0];
-
                 if (finger1.position.x > Screen.width / 2)
                 {
                     if (finger1.position.y < Screen.height / 2)
@@ -96,6 +93,7 @@ public class PlayerTwo : Player {
                             this.transform.position -= Vector3.up * moveSpeed * Time.deltaTime;
                         }
                     }
+                    break;
                 }
             }
 

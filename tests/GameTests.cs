@@ -83,6 +83,11 @@ public class GameTests
         Run("touch 1200 100 5");
         Assert.Equal(-3, two.position.y, 3);
         Assert.Equal(2, one.position.y, 3);
+        // Both players at once: each paddle follows the finger on its own half.
+        Run("touch 1200 700 100 100 5");
+        Assert.Equal(1, one.position.y, 3);
+        Run("touch 100 700 1200 100 5");
+        Assert.Equal(-3, two.position.y, 3);
 
         Match("Menu_Easy");
         Transform cpu = Find<CPUScript>().transform, ball = Find<BallMovement>().transform;
