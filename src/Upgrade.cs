@@ -130,12 +130,13 @@ public class Upgrade : MonoBehaviour {
             }
         }
 
-        // Destroy is deferred to the end of the frame, so the code below still runs.
+        // Destroy is deferred to the end of the frame, so the code below still runs. The sound
+        // plays on an object of its own, since this one's source goes with it.
         Destroy(this.gameObject);
 
         if (!DataManager.getInstance().ifSoundMuted)
         {
-            audio.PlayOneShot(pickUp);
+            AudioSource.PlayClipAtPoint(pickUp, transform.position);
         }
 
 

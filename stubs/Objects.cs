@@ -220,20 +220,27 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
 
-        public void Play() { AudioListener.Hear(); }
-        public void PlayOneShot(AudioClip clip) { AudioListener.Hear(); }
+        public void Play() { AudioListener.Hear(this); }
+        public void PlayOneShot(AudioClip clip) { AudioListener.Hear(this); }
+
+        // Plays on an object of its own, which no script destroys.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { AudioListener.Hear(null); }
     }
 
     public class AudioListener : Behaviour
     {
         public static bool pause;
-        // How many sounds would have been heard: nothing is heard while pause is set.
+        // How many sounds would have been heard: nothing is heard while pause is set, and a sound
+        // whose source is destroyed in the frame it starts is cut off (the host takes it back).
         public static int heard;
 
-        internal static void Hear()
+        internal static void Hear(AudioSource source)
         {
-            if (!pause)
-                heard++;
+            if (pause)
+                return;
+            heard++;
+            if (source != null)
+                Host.sounding.Add(source);
         }
     }
 

@@ -164,9 +164,10 @@ public class GameTests
 
         // From the middle, the ball cannot miss while the life is taken.
         Find<BallMovement>().transform.position = new Vector3(0, 0, 10);
-        int lives = Data.lifeSystem.getLivesPlayerTwo();
+        int lives = Data.lifeSystem.getLivesPlayerTwo(), heard = AudioListener.heard;
         Take("Upgrade_ExtraLife", "Player_2(Clone)");
         Assert.Equal(lives + 1, Data.lifeSystem.getLivesPlayerTwo());
+        Assert.Equal(heard + 1, AudioListener.heard);
         for (int i = 0; i < 2; i++)
         {
             Take("Upgrade_ExtraBullet", "Player_1(Clone)");
