@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Example
 {
-    const string usage = "commands: wait N | hold KEY N (W, S, UpArrow, DownArrow, M, Escape, Menu) | touch X Y [X Y ...] N | click X Y | pause | focus | show | quit";
+    const string usage = "commands: wait N | hold KEY N (W, S, UpArrow, DownArrow, M, Escape, Menu) | touch X Y [X Y ...] N | click X Y | pause true|false | focus true|false | show | quit";
 
     public static void Main()
     {
@@ -47,10 +47,10 @@ public static class Example
             Host.Touch(Points(word), int.Parse(word[word.Length - 1]));
         else if (word.Length == 3 && word[0] == "click")
             Host.Frame(new Vector2(Number(word[1]), Number(word[2])));
-        else if (line == "pause")
-            Host.Send("OnApplicationPause");
-        else if (line == "focus")
-            Host.Send("OnApplicationFocus");
+        else if (word.Length == 2 && word[0] == "pause")
+            Host.Send("OnApplicationPause", bool.Parse(word[1]));
+        else if (word.Length == 2 && word[0] == "focus")
+            Host.Send("OnApplicationFocus", bool.Parse(word[1]));
         else if (line == "show")
             Console.Write(Show());
         else if (line == "quit")

@@ -156,14 +156,15 @@ public class GameManager : MonoBehaviour
         }
 	}
 
-    void OnApplicationPause()
+    void OnApplicationPause(bool paused)
     {
-        // Freezes the game when the app loses focus. OnApplicationFocus sets the scale back to 1.
-        Time.timeScale = 0;
+        // Freezes the game while the app is paused or out of focus, and runs it again when it
+        // comes back.
+        Time.timeScale = paused ? 0 : 1;
     }
 
-    void OnApplicationFocus()
+    void OnApplicationFocus(bool focused)
     {
-        Time.timeScale = 1;
+        Time.timeScale = focused ? 1 : 0;
     }
 }

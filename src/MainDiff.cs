@@ -81,12 +81,12 @@ public class MainDiff : MonoBehaviour {
     
 }
 	/// <summary>
-	/// Time freezes while the app is paused and resumes on focus.
+	/// Time freezes while the app is paused or out of focus, and runs again when it comes back.
 	/// </summary>
-	void OnApplicationPause(){
-			Time.timeScale = 0.0f;
+	void OnApplicationPause(bool paused){
+			Time.timeScale = paused ? 0.0f : 1.0f;
 	}
-	void OnApplicationFocus(){
-			Time.timeScale = 1.0f;
+	void OnApplicationFocus(bool focused){
+			Time.timeScale = focused ? 1.0f : 0.0f;
 	}
 }

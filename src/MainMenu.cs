@@ -84,11 +84,11 @@ public class MainMenu : MonoBehaviour {
 		}
     
 }
-	void OnApplicationPause(){
-			Time.timeScale = 0.0f;
+	void OnApplicationPause(bool paused){
+			Time.timeScale = paused ? 0.0f : 1.0f;
 	}
-	void OnApplicationFocus(){
-			Time.timeScale = 1.0f;
+	void OnApplicationFocus(bool focused){
+			Time.timeScale = focused ? 1.0f : 0.0f;
 	}
 
 }

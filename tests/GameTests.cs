@@ -339,12 +339,17 @@ public class GameTests
     }
 
     [Fact]
-    public void LosingFocusFreezesTime()
+    public void GoingToTheBackgroundFreezesTimeAndComingBackRunsIt()
     {
         Match("Menu_Player2");
-        Run("pause");
+        Run("focus false");
         Assert.Equal(0, Time.timeScale);
-        Run("focus");
+        Run("focus true");
+        Assert.Equal(1, Time.timeScale);
+        Run("hold Escape 1");
+        Run("pause true");
+        Assert.Equal(0, Time.timeScale);
+        Run("pause false");
         Assert.Equal(1, Time.timeScale);
     }
 
