@@ -75,7 +75,8 @@ public class Upgrade : MonoBehaviour {
         }
         else if (this.gameObject.name == "Upgrade_ExtraBullet(Clone)")
         {   
-            // Uses the ball count taken in Start.
+            // Counts the balls at pickup, so an extra ball taken since this one spawned counts too.
+            ballMovements = FindObjectsOfType(typeof(BallMovement)) as BallMovement[];
             if (ballMovements.Length < 2)
             {
                 Instantiate(Ball, collision.gameObject.transform.position, this.transform.rotation);
