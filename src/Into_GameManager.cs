@@ -24,54 +24,54 @@ public class Into_GameManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Transform instantiate;
-        Transform instantiate2;
-        Transform instantiate3;
-        Transform instantiate4;
+        Transform playerOne;
+        Transform playerTwo;
+        Transform playerCPU;
+        Transform ball;
 
-        Transform instantiate5;
+        Transform spiral;
         // pos is shared across spawns and changed before each placement.
         Vector3 pos = new Vector3(-13, 0, 10);
         if (!DataManager.getInstance().multiPlayer)
         {
-            instantiate = Instantiate(PlayerOne, Vector3.zero, transform.rotation) as Transform;
+            playerOne = Instantiate(PlayerOne, Vector3.zero, transform.rotation) as Transform;
             // The parent is set before localPosition so positions are relative to this manager.
-            instantiate.transform.parent = transform;
+            playerOne.transform.parent = transform;
             pos.x = -13;
-            instantiate.transform.localPosition = pos;
+            playerOne.transform.localPosition = pos;
 
-            instantiate3 = Instantiate(PlayerCPU, Vector3.zero, transform.rotation) as Transform;
-            instantiate3.transform.parent = transform;
+            playerCPU = Instantiate(PlayerCPU, Vector3.zero, transform.rotation) as Transform;
+            playerCPU.transform.parent = transform;
             pos.x = 13;
-            instantiate3.transform.localPosition = pos;
+            playerCPU.transform.localPosition = pos;
         }
         else
         {
-            instantiate = Instantiate(PlayerOne, Vector3.zero, transform.rotation) as Transform;
-            instantiate.transform.parent = transform;
+            playerOne = Instantiate(PlayerOne, Vector3.zero, transform.rotation) as Transform;
+            playerOne.transform.parent = transform;
             pos.x = -13;
-            instantiate.transform.localPosition = pos;
+            playerOne.transform.localPosition = pos;
 
-            instantiate2 = Instantiate(PlayerTwo, Vector3.zero, transform.rotation) as Transform;
-            instantiate2.transform.parent = transform;
+            playerTwo = Instantiate(PlayerTwo, Vector3.zero, transform.rotation) as Transform;
+            playerTwo.transform.parent = transform;
             pos.x = 13;
-            instantiate2.transform.localPosition = pos;
+            playerTwo.transform.localPosition = pos;
 
         }
 
-        instantiate4 = Instantiate(Ball, Vector3.zero, transform.rotation) as Transform;
-        instantiate4.transform.parent = transform;
+        ball = Instantiate(Ball, Vector3.zero, transform.rotation) as Transform;
+        ball.transform.parent = transform;
         pos.x = 0;
         pos.y = 0;
         pos.z = 10;
-        instantiate4.transform.localPosition = pos;
+        ball.transform.localPosition = pos;
 
-        instantiate5 = Instantiate(SpiralSpawner, Vector3.zero, Quaternion.LookRotation(Vector3.up)) as Transform;
-        instantiate5.transform.parent = transform;
+        spiral = Instantiate(SpiralSpawner, Vector3.zero, Quaternion.LookRotation(Vector3.up)) as Transform;
+        spiral.transform.parent = transform;
         pos.x = 0;
         pos.y = 0;
         pos.z = 30;
-        instantiate5.transform.localPosition = pos;
+        spiral.transform.localPosition = pos;
 
         _particleSystems = new List<ParticleSystem>();
         for (int i = 0; i < 10; ++i)
