@@ -17,7 +17,7 @@ public static class Scenes
             Into_Menu menu = Add<Into_Menu>("Into_Menu");
             menu.Menu_Play = Wide("Menu_Play");
             menu.Menu_More = Icon("Menu_More");
-            menu.Tanitim_BG = Texture("Tanitim_BG", 1280, 720);
+            menu.Tanitim_BG = Texture("Tanitim_BG", Screen.width, Screen.height);
             menu.facebook_icon = Icon("facebook_icon");
             menu.twitter_icon = Icon("twitter_icon");
             menu.youtube_icon = Icon("youtube_icon");
